@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class BamboTrap : MonoBehaviour {
+    public PoolType typeEfect;
+
+    private bool isAddEf;
+
+    private bool checkMove;
+
+    private Vector3 tempos;
+
+    void OnEnable()
+    {
+        isAddEf = false;
+        checkMove = true;
+    }
+	
+	void Start () 
+    {
+        tempos = transform.position;
+	}
+	
+	
+	void Update () 
+    {
+	    
+        // Compares with the Start position; checkMove lets the flag fire once per enable.
+        if(!tempos.Equals(transform.position)&&checkMove)
+        {
+            isAddEf=true;
+            checkMove =false;
+        }
+        if (isAddEf)
+        {
+            isAddEf=false;
+        }
+	}
+}

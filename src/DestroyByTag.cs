@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class DestroyByTag : MonoBehaviour {
+	public string TagName;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	void OnTriggerEnter2D(Collider2D _Coll)
+	{
+		// Only objects tagged StoneFire are removed; other overlaps are ignored.
+		if (_Coll.gameObject.tag == "StoneFire") {
+			Destroy(_Coll.gameObject);
+		}
+	}
+}

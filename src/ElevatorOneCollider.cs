@@ -1,0 +1,51 @@
+using UnityEngine;
+using DG.Tweening;
+
+/// <summary>
+/// Falling platform: on the first ninja contact it shakes, drops, stays down, then comes back. It
+/// ignores contacts until that sequence is over.
+/// </summary>
+public class ElevatorOneCollider : MonoBehaviour {
+	// Use this for initialization
+    public bool isCollider;
+    private Sequence mySequence;
+    public Vector3 StartPos;
+	void Start () {
+        isCollider = true;
+        StartPos = this.transform.position;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+    void OnTriggerEnter2D(Collider2D other){
+
+        Debug.Log("Collider ...");
+
+        if (other.tag == "Ninja" && isCollider)
+        {
+            isCollider = false;
+            mySequence = DOTween.Sequence();
+            Tweener Tw1 = this.transform.DOShakePosition(1.5f, 0.1f,10,180,false);
+            // The drop and the hold both target StartPos.y - 15 in local space, but StartPos is a
+            // world position, so the two only agree when the parent is at the origin. The second
+            // tween only waits for 3 seconds.
+            Tweener Tw2 = this.transform.DOLocalMoveY(StartPos.y - 15.0f, 1f);
+            Tweener Tw3 = this.transform.DOLocalMoveY(StartPos.y - 15.0f, 3f);
+            Tweener Tw4 = this.transform.DOLocalMoveY(StartPos.y, 1f);
+
+            mySequence.Append(Tw1);
+            mySequence.Append(Tw2);
+            mySequence.Append(Tw3);
+            mySequence.Append(Tw4);
+            mySequence.OnComplete(() => ResetElevato());
+        }
+
+    }
+
+    void ResetElevato(){
+        isCollider = true;
+    }
+}
