@@ -1,0 +1,52 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from a clean world with its own save folder, and reads what the game printed.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    readonly string saves = Path.Combine(Path.GetTempPath(), "ninja-test-" + Guid.NewGuid().ToString("N"));
+    readonly TextWriter console = Console.Out;
+    readonly StringWriter log = new StringWriter();
+
+    protected GameTest()
+    {
+        Environment.SetEnvironmentVariable("NINJA_SAVE_DIR", saves);
+        Engine.Reset();
+        Scenes.Register();
+        Console.SetOut(log);
+    }
+
+    public void Dispose()
+    {
+        Console.SetOut(console);
+        Engine.Reset();
+        if (Directory.Exists(saves)) Directory.Delete(saves, true);
+    }
+
+    protected string Log => log.ToString();
+
+    /// <summary>The game's first launch (the Start scene), then the level.</summary>
+    protected ControlPlayer StartLevel()
+    {
+        Engine.LoadScene("Start");
+        Engine.LoadScene("Level 01");
+        Engine.Run(0.1f);
+        Assert.Empty(Engine.Exceptions);
+        return ControlPlayer.Instance;
+    }
+
+    protected static T Make<T>(string name, float x = 0, float y = 0, string tag = "Untagged") where T : Component, new()
+    {
+        T component = null;
+        Engine.Build(() => component = Scenes.Make(name, x, y, tag: tag).AddComponent<T>());
+        return component;
+    }
+
+    protected static GameObject Find(string name) => GameObject.Find(name);
+}
