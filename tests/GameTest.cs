@@ -49,4 +49,23 @@ public abstract class GameTest : IDisposable
     }
 
     protected static GameObject Find(string name) => GameObject.Find(name);
+
+    /// <summary>A box with a tag, to touch triggers with; it moves only when a test moves it.</summary>
+    protected static GameObject Toucher(string tag, float x, float y = 0)
+    {
+        GameObject go = null;
+        Engine.Build(() => Scenes.Box(go = Scenes.Make(tag + "Toucher", x, y, tag: tag), 1, 1, false));
+        return go;
+    }
+
+    protected static void MoveTo(GameObject go, float x, float y = 0)
+    {
+        go.transform.position = new Vector3(x, y, 0);
+        Engine.Step();
+    }
+
+    /// <summary>The z angle between -180 and 180.</summary>
+    protected static float AngleZ(Transform t) => Mathf.DeltaAngle(0, t.eulerAngles.z);
+
+    protected int Count(string text) => Log.Split(text).Length - 1;
 }
