@@ -70,6 +70,8 @@ public static class Scenes
         var ground = Make("Ground", 25, -0.5f, tag: "MapCollider");
         ground.layer = GroundLayer;
         Box(ground, 70, 1, false);
+        // The map's trigger gives the ninja its two jumps back when it lands.
+        Box(ground, 70, 1.1f, true, 0.05f);
         var wall = Make("Wall", -3.5f, 3, tag: "MapCollider");
         wall.layer = GroundLayer;
         Box(wall, 1, 6, false);

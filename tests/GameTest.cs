@@ -54,7 +54,7 @@ public abstract class GameTest : IDisposable
     protected static GameObject Toucher(string tag, float x, float y = 0)
     {
         GameObject go = null;
-        Engine.Build(() => Scenes.Box(go = Scenes.Make(tag + "Toucher", x, y, tag: tag), 1, 1, false));
+        Engine.Build(() => Scenes.Box(go = Scenes.Make(tag + "Toucher", x, y, tag: tag), 1, 1, true));
         return go;
     }
 

@@ -289,4 +289,93 @@ public class MenuJobsTests : GameTest
         UnityEngine.Object.FindObjectOfType<ShopManager>().SelectItem("scarf4");
         Assert.Equal(3, ES2.Load<int>("KeyTrail"));
     }
+
+    [Fact]
+    public void StartNinjaJumpsShowsTheDropAndLoadsItsLevelThroughLoading()
+    {
+        LoadStart();
+        var ninja = StartNinja.startNinjaInstant;
+        string played = null;
+        ninja.NinjaAnim.AnimationState.Complete += entry => played = entry.Animation.Name;
+        ES2.Save(true, "KeyDeadMode");
+        ninja.StartButton();
+        Engine.Run(0.55f);
+        Assert.Equal("Jump", played);
+        Assert.True(ninja.NinjaDrop.activeSelf);
+        Assert.False(ninja._Particle.enableEmission);
+        Engine.Run(0.9f);
+        Assert.Equal("Level 01", Application.loadedLevelName);
+        Assert.False(ES2.Load<bool>("KeyDeadMode"));
+        LoadStart();
+        ES2.Save(true, "KeyDeadMode");
+        StartNinja.startNinjaInstant.StartDeadMode("Level 02");
+        Engine.Run(1.4f);
+        Assert.Equal("Level 02", Application.loadedLevelName);
+        Assert.True(ES2.Load<bool>("KeyDeadMode"));
+    }
+
+    SpinColider Spin()
+    {
+        LoadStart();
+        Engine.LoadScene("Level Spin");
+        SpinColider spin = null;
+        Engine.Build(() =>
+        {
+            Scenes.Make("AdsManager").AddComponent<AdsManager>();
+            spin = Scenes.Make("Spin").AddComponent<SpinColider>();
+            spin.gameObject.AddComponent<DG.Tweening.DOTweenAnimation>().animationType = DG.Tweening.DOTweenAnimationType.Rotate;
+            spin._Sprite = Enumerable.Range(0, 6).Select(i => new Sprite()).ToArray();
+            spin._ParCoin = Scenes.Make("Coins").AddComponent<ParticleSystem>();
+            spin.SpinFx = Scenes.Make("SpinFx");
+            spin.Candy = Scenes.Make("Candy");
+            spin.Candy.AddComponent<SpriteRenderer>();
+            spin.CheckInternet = Scenes.Make("CheckInternet").AddComponent<Text>();
+        });
+        Engine.Run(5.1f);
+        return spin;
+    }
+
+    [Fact]
+    public void SpinWaitsForTheConnectionCheckPaysARewardAndShowsAnAdEveryThirdSpin()
+    {
+        var spin = Spin();
+        Assert.Equal(spin.internetStatus, spin.CheckInternet.text == "Internet Ready!!");
+        spin.internetStatus = false;
+        spin.SpinBtn();
+        Assert.True(spin.Candy.activeSelf);
+        spin.internetStatus = true;
+        for (int i = 0; i < 3; i++)
+        {
+            spin.SpinBtn();
+            Assert.False(spin.Candy.activeSelf);
+            Engine.Run(4);
+            Assert.True(spin.Candy.activeSelf);
+        }
+        Assert.True(DBManager.GetFunds("coins") >= 15 || DBManager.GetFunds("gems") > 0);
+        Assert.Equal(1, Count("Ads: show"));
+        spin.EscapeBtn();
+        Engine.Step();
+        Assert.Equal("Start", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void RateButtonPaysOnceOnADartHitWhileOnline()
+    {
+        var spin = Spin();
+        var rate = Make<ShootRateBtn>("Rate", 20);
+        Engine.Build(() => Scenes.Box(rate.gameObject, 1, 1, true));
+        rate.TextAdd = Scenes.Make("TextAdd");
+        var dart = Toucher("DartNinja", 0);
+        spin.internetStatus = false;
+        MoveTo(dart, 20);
+        Assert.Equal(0, DBManager.GetFunds("coins"));
+        spin.internetStatus = true;
+        MoveTo(dart, 0);
+        MoveTo(dart, 20);
+        MoveTo(dart, 0);
+        MoveTo(dart, 20);
+        Assert.Equal(200, DBManager.GetFunds("coins"));
+        Assert.False(rate.TextAdd.activeSelf);
+        Assert.Equal(1, Count("OpenURL"));
+    }
 }
