@@ -23,9 +23,10 @@ public class homingMissile : MonoBehaviour {
         Direction.Normalize();
 
         // The cross product z gives the signed turn. It is 0 when facing the target and ±1 at 90
-        // degrees.
+        // degrees; it is positive when the target is clockwise of the facing, so the turn is
+        // clockwise, a negative angular velocity.
         float RotateAmount = Vector3.Cross(Direction, transform.right).z;
-        rb.angularVelocity = rotatingSpeed * RotateAmount;
+        rb.angularVelocity = -rotatingSpeed * RotateAmount;
 
     }
 
