@@ -68,4 +68,20 @@ public abstract class GameTest : IDisposable
     protected static float AngleZ(Transform t) => Mathf.DeltaAngle(0, t.eulerAngles.z);
 
     protected int Count(string text) => Log.Split(text).Length - 1;
+
+    protected static ControlPlayer Put(ControlPlayer player, float x, float y = 0)
+    {
+        player.transform.position = new Vector3(x, y, 0);
+        Engine.Run(0.1f);
+        return player;
+    }
+
+    protected static GameObject Child(string name, GameObject parent, float x = 0, float y = 0) => Scenes.Make(name, x, y, parent.transform);
+
+    protected static GameObject Hidden(string name)
+    {
+        var go = Scenes.Make(name);
+        go.SetActive(false);
+        return go;
+    }
 }

@@ -7,22 +7,6 @@ using Xunit;
 
 public class HazardJobsTests : GameTest
 {
-    static ControlPlayer Put(ControlPlayer player, float x, float y = 0)
-    {
-        player.transform.position = new Vector3(x, y, 0);
-        Engine.Run(0.1f);
-        return player;
-    }
-
-    static GameObject Child(string name, GameObject parent, float x = 0, float y = 0) => Scenes.Make(name, x, y, parent.transform);
-
-    static GameObject Hidden(string name)
-    {
-        var go = Scenes.Make(name);
-        go.SetActive(false);
-        return go;
-    }
-
     [Fact]
     public void CameraFollowsTheNinjasXUntilTheMissionIsComplete()
     {

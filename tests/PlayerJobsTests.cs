@@ -10,13 +10,6 @@ public class PlayerJobsTests : GameTest
     static void Press(string button) => Engine.PointerDown(Find(button));
     static void Release(string button) => Engine.PointerUp(Find(button));
 
-    static ControlPlayer Put(ControlPlayer player, float x, float y = 0)
-    {
-        player.transform.position = new Vector3(x, y, 0);
-        Engine.Run(0.1f);
-        return player;
-    }
-
     static GameObject Active(PoolType type) => Find(type + "(Clone)");
 
     [Fact]

@@ -139,6 +139,16 @@ namespace UnityEngine
             foreach (var (a, b) in entered) Tell("OnTriggerEnter2D", a, b);
         }
 
+        /// <summary>An object that goes inactive leaves its contacts; the other side is told.</summary>
+        internal static void Forget(GameObject go)
+        {
+            foreach (var (a, b) in contacts.Where(p => p.Item1.gameObject == go || p.Item2.gameObject == go).ToList())
+            {
+                contacts.Remove((a, b));
+                Tell("OnTriggerExit2D", a, b);
+            }
+        }
+
         static void Tell(string message, Collider2D a, Collider2D b)
         {
             if (a.Live) Engine.SendAll(a.gameObject, message, b);
