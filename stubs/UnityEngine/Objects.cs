@@ -20,8 +20,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => !IsNull(o);
         public static bool operator ==(Object a, Object b) => IsNull(a) || IsNull(b) ? IsNull(a) && IsNull(b) : ReferenceEquals(a, b);
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public override bool Equals(object o) => o is Object other ? this == other : o == null && IsNull(this);
-        public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => name;
 
         /// <summary>Takes effect at the end of the frame.</summary>
