@@ -1,8 +1,6 @@
 // The scenes that the editor would have saved, built in code from the game's own scripts: the
 // Start screen, the Loading screen and the level "Level 01". Art is blank.
 using System.Collections.Generic;
-using DG.Tweening;
-using MadLevelManager;
 using Spine;
 using Spine.Unity;
 using UnityEngine;

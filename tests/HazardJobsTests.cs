@@ -1,7 +1,3 @@
-using System.Linq;
-using Dev90Lib.Observer;
-using Spine;
-using Spine.Unity;
 using UnityEngine;
 using Xunit;
 

@@ -1,4 +1,3 @@
-using System.Linq;
 using Dev90Lib.Observer;
 using MadLevelManager;
 using SIS;
