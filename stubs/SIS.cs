@@ -16,7 +16,7 @@ namespace SIS
         public static void SetPurchase(string id, int value) => ES2.Save(value, "SIS_purchase_" + id);
     }
 
-    public class IAPManager : MonoBehaviour
+    public static class IAPManager
     {
         public static event Action<string> purchaseSucceededEvent;
         public static event Action<string> purchaseFailedEvent;

@@ -124,7 +124,7 @@ namespace DG.Tweening
         }
     }
 
-    public enum DOTweenAnimationType { Move, LocalMove, Rotate, LocalRotate }
+    public enum DOTweenAnimationType { Move, LocalMove, Rotate }
 
     /// <summary>One tween of its own transform, set by its fields; it stays after completing, to be played again.</summary>
     public class DOTweenAnimation : MonoBehaviour
@@ -147,8 +147,7 @@ namespace DG.Tweening
                 var t = transform;
                 tween = animationType == DOTweenAnimationType.Move ? t.DOMove(endValueV3, duration)
                     : animationType == DOTweenAnimationType.LocalMove ? To(t.localPosition, p => t.localPosition = p)
-                    : animationType == DOTweenAnimationType.Rotate ? t.DORotate(endValueV3, duration)
-                    : t.DOLocalRotate(endValueV3, duration);
+                    : t.DORotate(endValueV3, duration);
                 tween.SetLoops(loops, loopType).SetEase(easeType).SetRelative(isRelative);
                 tween.autoKill = false;
                 tween.playing = autoPlay;

@@ -213,11 +213,9 @@ namespace DG.Tweening
             return t;
         }
 
-        public static void Kill(this Tween t, bool complete = false)
+        public static void Kill(this Tween t)
         {
-            if (t == null || t.killed) return;
-            if (complete && t.loops >= 0) t.Advance(t.FullDuration);
-            t.killed = true;
+            if (t != null) t.killed = true;
         }
 
         public static void Restart(this Tween t, bool includeDelay = true)
