@@ -6,7 +6,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts from a clean world with its own save folder, and reads what the game printed.
+/// Each test starts from a clean world with its own save folder, reads what the game printed,
+/// and fails if a script threw.
 /// </summary>
 public abstract class GameTest : IDisposable
 {
@@ -25,8 +26,10 @@ public abstract class GameTest : IDisposable
     public void Dispose()
     {
         Console.SetOut(console);
+        var thrown = Engine.Exceptions.ToArray();
         Engine.Reset();
         if (Directory.Exists(saves)) Directory.Delete(saves, true);
+        Assert.Empty(thrown);
     }
 
     protected string Log => log.ToString();
@@ -37,7 +40,6 @@ public abstract class GameTest : IDisposable
         Engine.LoadScene("Start");
         Engine.LoadScene("Level 01");
         Engine.Run(0.1f);
-        Assert.Empty(Engine.Exceptions);
         return ControlPlayer.Instance;
     }
 

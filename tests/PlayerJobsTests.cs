@@ -147,11 +147,13 @@ public class PlayerJobsTests : GameTest
         ControlPlayer._adsNum = 0;
         var player = Put(StartLevel(), 14);
         int deaths = 0;
-        Make<Listener>("Listener").RegisterListener(EventID.PlayerDie, (sender, param) => deaths++);
+        object died = null;
+        Make<Listener>("Listener").RegisterListener(EventID.PlayerDie, (sender, param) => (deaths, died) = (deaths + 1, param));
         Put(player, 18);
         Put(player, 17);
         Put(player, 18);
         Assert.Equal((2, "x2", 1, "AnimDie"), (player.numLife, player.txtNumLife.text, deaths, player.OldTypeAnim));
+        Assert.Same(player.gameObject, died);
         Assert.False(player.isControl);
         Engine.Run(1);
         Assert.Equal(14, player.transform.position.x);
