@@ -21,10 +21,10 @@ public class BetaTest : MonoBehaviour {
     }
     public void LoadTestEnemy()
     {
-        Application.LoadLevel("TestTrap");
+        Application.LoadLevel("TestEnemy");
     }
     public void LoadTestTrap()
     {
-        Application.LoadLevel("TestEnemy");
+        Application.LoadLevel("TestTrap");
     }
 }

@@ -133,7 +133,7 @@ public class MenuJobsTests : GameTest
         Assert.Equal("TestMap", Application.loadedLevelName);
         Make<BetaTest>("Beta").LoadTestEnemy();
         Engine.Step();
-        Assert.Equal("TestTrap", Application.loadedLevelName);
+        Assert.Equal("TestEnemy", Application.loadedLevelName);
         Make<TestMap>("Test").OpenOldScreenNoBGR();
         Engine.Step();
         Assert.Equal("OldScreenNoBGR", Application.loadedLevelName);
