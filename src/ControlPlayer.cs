@@ -703,7 +703,7 @@ public class ControlPlayer : MonoBehaviour
             }
             if (other.tag == "Fire") {
                 Debug.Log("Collider with fire");
-                CheckDie(TypeDie.DieTrap);
+                CheckDie(TypeDie.DieFire);
                 GameObject _efFire = PoolSpawn.Instance.Spawn(PoolType.EfFireDead);
                 _efFire.transform.position = new Vector3(transform.position.x , transform.position.y+ 1 , 0);
             }

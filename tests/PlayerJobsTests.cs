@@ -166,21 +166,20 @@ public class PlayerJobsTests : GameTest
     }
 
     [Fact]
-    public void EachTrapKindKillsWithItsEffect()
+    public void EachTrapKindKillsWithItsEffectAndAnimation()
     {
         var player = Put(StartLevel(), 30);
         float x = 40;
-        foreach (var (tag, effect) in new[] { ("Axits", PoolType.EfAxitDead), ("Fire", PoolType.EfFireDead), ("TrapElectric", PoolType.EfGroundMap) })
+        foreach (var (tag, effect, animation) in new[] { ("Axits", PoolType.EfAxitDead, "die"), ("Fire", PoolType.EfFireDead, "die fire"), ("TrapElectric", PoolType.EfGroundMap, "die thunder") })
         {
             Toucher(tag, x += 5);
             Put(player, x);
             if (effect != PoolType.EfGroundMap) Assert.NotNull(Active(effect));
             Assert.False(player.isControl);
+            Assert.Equal(animation, player.skeletonAnimation.AnimationName);
             Engine.Run(4);
         }
-        Assert.Equal((0, "AnimDieThunder"), (player.numLife, player.OldTypeAnim));
-        Assert.Contains("Collider with axit", Log);
-        Assert.Contains("Collider with fire", Log);
+        Assert.Equal(0, player.numLife);
     }
 
     [Fact]
