@@ -26,12 +26,17 @@ namespace DG.Tweening
             };
         });
 
-        public static Tweener DOMove(this Transform t, Vector3 endValue, float duration, bool snapping = false) => To(t, duration, tw =>
+        internal static Tweener Move(Transform t, Vector3 endValue, float duration, bool local) => To(t, duration, tw =>
         {
-            var from = t.position;
+            var from = local ? t.localPosition : t.position;
             var to = tw.isRelative ? from + endValue : endValue;
-            return k => t.position = Vector3.Lerp(from, to, k);
+            return k =>
+            {
+                if (local) t.localPosition = Vector3.Lerp(from, to, k); else t.position = Vector3.Lerp(from, to, k);
+            };
         });
+
+        public static Tweener DOMove(this Transform t, Vector3 endValue, float duration, bool snapping = false) => Move(t, endValue, duration, false);
 
         public static Tweener DOMoveX(this Transform t, float endValue, float duration, bool snapping = false) => Axis(t, duration, endValue, 0, false);
         public static Tweener DOMoveY(this Transform t, float endValue, float duration, bool snapping = false) => Axis(t, duration, endValue, 1, false);
@@ -145,22 +150,14 @@ namespace DG.Tweening
             {
                 if (tween != null) return tween;
                 var t = transform;
-                tween = animationType == DOTweenAnimationType.Move ? t.DOMove(endValueV3, duration)
-                    : animationType == DOTweenAnimationType.LocalMove ? To(t.localPosition, p => t.localPosition = p)
-                    : t.DORotate(endValueV3, duration);
+                tween = animationType == DOTweenAnimationType.Rotate ? t.DORotate(endValueV3, duration)
+                    : ShortcutExtensions.Move(t, endValueV3, duration, animationType == DOTweenAnimationType.LocalMove);
                 tween.SetLoops(loops, loopType).SetEase(easeType).SetRelative(isRelative);
                 tween.autoKill = false;
                 tween.playing = autoPlay;
                 return tween;
             }
         }
-
-        Tween To(Vector3 start, Action<Vector3> set) => new Tweener(this, duration, tw =>
-        {
-            var from = start;
-            var to = tw.isRelative ? from + endValueV3 : endValueV3;
-            return k => set(Vector3.Lerp(from, to, k));
-        });
 
         void Start() => _ = Tween;
 
