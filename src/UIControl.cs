@@ -247,8 +247,8 @@ public class UIControl : MonoBehaviour
 						player.CheckDie (TypeDie.TypeNull);
 						isShowVideoADS = false;
 
-            // Funds are set from numGold minus 300, while numGold itself is left unchanged here.
-            DBManager.SetFunds("coins", player.numGold - 300);
+            player.BonuesGold(-300);
+            DBManager.SetFunds("coins", player.numGold);
 
         }
 		}

@@ -321,6 +321,11 @@ public class PlayerJobsTests : GameTest
         ui.buyLiveWithMoney();
         Assert.Equal((1, 1), (player.numLife, DBManager.GetFunds("coins")));
         Assert.Null(Find("PanelViewADS"));
+        Engine.Run(4);
+        Put(player, 26);
+        Engine.Run(2);
+        Assert.True(Find("PanelComplete").activeSelf);
+        Assert.Equal(1, DBManager.GetFunds("coins"));
     }
 
     [Fact]
