@@ -55,7 +55,7 @@ public class StartNinja : MonoBehaviour {
   
 #region start dead mode
     /// <summary>
-    /// Same sequence as StartButton, but KeyDeadMode is left as is and the given level loads.
+    /// Same sequence as StartButton, but KeyDeadMode is saved true and the given level loads.
     /// </summary>
     public void StartDeadMode(string LevelName)
     {
@@ -72,6 +72,7 @@ public class StartNinja : MonoBehaviour {
     }
     IEnumerator StartFcDead(string LevelName)
     {
+        ES2.Save(true, "KeyDeadMode");
         yield return new WaitForSeconds(0.6f);
         LoadingControl._LevelName = LevelName;
         Application.LoadLevelAdditiveAsync("Loading");

@@ -307,7 +307,6 @@ public class MenuJobsTests : GameTest
         Assert.Equal("Level 01", Application.loadedLevelName);
         Assert.False(ES2.Load<bool>("KeyDeadMode"));
         LoadStart();
-        ES2.Save(true, "KeyDeadMode");
         StartNinja.startNinjaInstant.StartDeadMode("Level 02");
         Engine.Run(1.4f);
         Assert.Equal("Level 02", Application.loadedLevelName);
