@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Steers toward the player by angular velocity only. Forward speed is not applied here.
+/// Steers toward the player by angular velocity and flies forward at speed.
 /// </summary>
 public class homingMissile : MonoBehaviour {
 
@@ -27,6 +27,7 @@ public class homingMissile : MonoBehaviour {
         // clockwise, a negative angular velocity.
         float RotateAmount = Vector3.Cross(Direction, transform.right).z;
         rb.angularVelocity = -rotatingSpeed * RotateAmount;
+        rb.velocity = transform.right * speed;
 
     }
 

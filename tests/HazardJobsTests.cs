@@ -255,14 +255,12 @@ public class HazardJobsTests : GameTest
     }
 
     [Fact]
-    public void HomingMissileTurnsTowardTheNinja()
+    public void HomingMissileTurnsTowardTheNinjaAndFliesToIt()
     {
         var player = StartLevel();
         var missile = Make<homingMissile>("Missile", 5, 5);
         missile.gameObject.AddComponent<Rigidbody2D>().gravityScale = 0;
-        Engine.Run(1);
-        var toNinja = (Vector2)(player.transform.position - missile.transform.position);
-        var facing = missile.transform.right;
-        Assert.True(toNinja.normalized.x * facing.x + toNinja.normalized.y * facing.y > 0.9f);
+        Engine.Run(2);
+        Assert.True((player.transform.position - missile.transform.position).magnitude < 3);
     }
 }
