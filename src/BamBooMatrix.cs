@@ -22,6 +22,7 @@ public class BamBooMatrix : MonoBehaviour {
             if (transform.position.Equals(EndPos))
             {
                 isCheckEF = false;
+                PoolSpawn.Instance.Spawn(_type, EndPos);
             }
         }
     }

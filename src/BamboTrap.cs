@@ -33,6 +33,7 @@ public class BamboTrap : MonoBehaviour {
         if (isAddEf)
         {
             isAddEf=false;
+            PoolSpawn.Instance.Spawn(typeEfect, transform.position);
         }
 	}
 }

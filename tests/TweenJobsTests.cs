@@ -108,15 +108,22 @@ public class TweenJobsTests : GameTest
         Assert.All(walls, w => Assert.Equal(3, w.transform.position.y, 2));
     }
 
+    /// <summary>A pool whose effect prefab is "Effect", so its effects are "Effect(Clone)".</summary>
+    static void EffectPool(PoolType type) => Scenes.Make("Pool").AddComponent<PoolSpawn>().Prefabs.Add(new PoolSpawn.PoolPrefab { type = type, prefab = Hidden("Effect") });
+
+    static Vector3[] Effects() => Object.FindObjectsOfType<Transform>().Where(t => t.name == "Effect(Clone)").Select(t => t.position).ToArray();
+
     [Fact]
-    public void BamboosRiseOneAfterAnotherOnTheFirstEntryOnly()
+    public void BamboosRiseOneAfterAnotherOnTheFirstEntryOnlyWithAnEffectEach()
     {
         var bamboos = new List<GameObject>();
         Engine.Build(() =>
         {
+            EffectPool(PoolType.EfGroundMap);
             var trap = Scenes.Make("Bamboo").AddComponent<BambooTrapControl>();
             Scenes.Box(trap.gameObject, 1, 1, true);
             for (int i = 0; i < 2; i++) bamboos.Add(Scenes.Make("Bamboo" + i, 3 + i));
+            foreach (var bamboo in bamboos) bamboo.AddComponent<BamboTrap>().typeEfect = PoolType.EfGroundMap;
             trap.ListBamboo = bamboos;
             trap.ListTimeDelay = new List<float> { 0.2f, 0.2f };
             trap.deltaY = 2;
@@ -125,23 +132,26 @@ public class TweenJobsTests : GameTest
         var ninja = Toucher("Ninja", 0);
         Engine.Run(0.75f);
         Assert.Equal((2f, 0f), (bamboos[0].transform.position.y, bamboos[1].transform.position.y));
+        Assert.Equal(3, Assert.Single(Effects()).x);
         Engine.Run(0.8f);
         MoveTo(ninja, 5, 5);
         MoveTo(ninja, 0);
         Engine.Run(2);
         Assert.All(bamboos, b => Assert.Equal(2, b.transform.position.y));
+        Assert.Equal(2, Effects().Length);
     }
 
     [Fact]
-    public void MatrixBambooTurnsTowardItsEndPointAndMovesThere()
+    public void MatrixBambooTurnsTowardItsEndPointMovesThereAndShowsAnEffect()
     {
         GameObject bamboo = null;
         Engine.Build(() =>
         {
             var matrix = Scenes.Make("Matrix", 5).AddComponent<MatrixBambooControl>();
             Scenes.Box(matrix.gameObject, 1, 1, true);
+            EffectPool(PoolType.EfGroundMap);
             bamboo = Scenes.Make("Bamboo");
-            bamboo.AddComponent<BamBooMatrix>();
+            bamboo.AddComponent<BamBooMatrix>()._type = PoolType.EfGroundMap;
             matrix.ListBamboo = new List<GameObject> { bamboo };
             matrix.ListEndPos = new List<GameObject> { Scenes.Make("End", 1, 1) };
             matrix.ListTimeDelay = new List<float> { 0.5f };
@@ -150,8 +160,10 @@ public class TweenJobsTests : GameTest
         Toucher("Ninja", 5);
         Engine.Step();
         Assert.Equal(-45, AngleZ(bamboo.transform), 0);
+        Assert.Empty(Effects());
         Engine.Run(0.6f);
         Assert.Equal(new Vector3(1, 1, 0), bamboo.transform.position);
+        Assert.Equal(new Vector3(1, 1, 0), Assert.Single(Effects()));
     }
 
     [Fact]
