@@ -1,6 +1,6 @@
 // Stand-in for Simple IAP System (SIS; IAPListener in src/SIS is the game's own): DBManager keeps
 // funds and purchases saved through ES2; IAPManager is the billing service and answers every
-// purchase unpaid; ShopManager is the shop screen's selection and message box.
+// purchase unpaid; ShopManager is the shop screen's selection of purchased items and message box.
 using System;
 using UnityEngine;
 
@@ -13,7 +13,9 @@ namespace SIS
         public static int GetFunds(string currency) => ES2.Exists(FundsKey(currency)) ? ES2.Load<int>(FundsKey(currency)) : 0;
         public static void SetFunds(string currency, int value) => ES2.Save(value, FundsKey(currency));
         public static void IncreaseFunds(string currency, int value) => SetFunds(currency, GetFunds(currency) + value);
-        public static void SetPurchase(string id, int value) => ES2.Save(value, "SIS_purchase_" + id);
+        static string PurchaseKey(string id) => "SIS_purchase_" + id;
+        public static void SetPurchase(string id, int value) => ES2.Save(value, PurchaseKey(id));
+        internal static bool IsPurchased(string id) => ES2.Exists(PurchaseKey(id)) && ES2.Load<int>(PurchaseKey(id)) > 0;
     }
 
     public static class IAPManager
@@ -26,8 +28,13 @@ namespace SIS
         public static void PurchaseProduct(string productId) =>
             purchaseFailedEvent?.Invoke("Purchase of " + productId + " was not paid.");
 
-        /// <summary>For a test's own call only: the store reports the product as paid.</summary>
-        public static void CompletePaidPurchaseForTest(string productId) => purchaseSucceededEvent?.Invoke(productId);
+        /// <summary>For a test's own call only (internal, seen by the tests alone): the store records
+        /// the product as paid and reports it.</summary>
+        internal static void CompletePaidPurchaseForTest(string productId)
+        {
+            DBManager.SetPurchase(productId, 1);
+            purchaseSucceededEvent?.Invoke(productId);
+        }
     }
 
     public class ShopManager : MonoBehaviour
@@ -41,7 +48,10 @@ namespace SIS
         public static ShopManager GetInstance() => instance;
         public static void ShowMessage(string text) => Debug.Log("Shop: " + text);
 
-        public void SelectItem(string id) => itemSelectedEvent?.Invoke(id);
+        public void SelectItem(string id)
+        {
+            if (DBManager.IsPurchased(id)) itemSelectedEvent?.Invoke(id);
+        }
         public void DeselectItem(string id) => itemDeselectedEvent?.Invoke(id);
     }
 }

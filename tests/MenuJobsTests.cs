@@ -283,10 +283,14 @@ public class MenuJobsTests : GameTest
     }
 
     [Fact]
-    public void SelectingAScarfSavesItsTrailIndex()
+    public void SelectingABoughtScarfSavesItsTrailIndex()
     {
         Shop();
-        UnityEngine.Object.FindObjectOfType<ShopManager>().SelectItem("scarf4");
+        var shop = UnityEngine.Object.FindObjectOfType<ShopManager>();
+        shop.SelectItem("scarf4");
+        Assert.Equal(0, ES2.Load<int>("KeyTrail"));
+        IAPManager.CompletePaidPurchaseForTest("scarf4");
+        shop.SelectItem("scarf4");
         Assert.Equal(3, ES2.Load<int>("KeyTrail"));
     }
 
