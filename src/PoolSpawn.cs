@@ -56,9 +56,10 @@ public class PoolSpawn : MonoBehaviour
 
     public void DeSpawn(PoolType type, GameObject obj)
     {
-        if (!Pool(type).Contains(obj))
+        List<GameObject> pool = Pool(type);
+        if (!pool.Contains(obj))
         {
-            Pool(type).Add(obj);
+            pool.Add(obj);
         }
         obj.SetActive(false);
     }
