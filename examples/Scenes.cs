@@ -217,7 +217,7 @@ public static class Scenes
         return go;
     }
 
-    static GameObject Pooled(PoolSpawn pool, PoolType type, GameObject prefabs, string tag = "Untagged")
+    public static GameObject Pooled(PoolSpawn pool, PoolType type, GameObject prefabs, string tag = "Untagged")
     {
         var prefab = Make(type.ToString(), 0, 0, prefabs.transform, tag);
         pool.Prefabs.Add(new PoolSpawn.PoolPrefab { type = type, prefab = prefab });

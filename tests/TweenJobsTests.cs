@@ -108,10 +108,10 @@ public class TweenJobsTests : GameTest
         Assert.All(walls, w => Assert.Equal(3, w.transform.position.y, 2));
     }
 
-    /// <summary>A pool whose effect prefab is "Effect", so its effects are "Effect(Clone)".</summary>
-    static void EffectPool(PoolType type) => Scenes.Make("Pool").AddComponent<PoolSpawn>().Prefabs.Add(new PoolSpawn.PoolPrefab { type = type, prefab = Hidden("Effect") });
+    /// <summary>A pool with the EfGroundMap effect, its prefab kept under an inactive parent as in the level.</summary>
+    static void EffectPool() => Scenes.Pooled(Scenes.Make("Pool").AddComponent<PoolSpawn>(), PoolType.EfGroundMap, Hidden("Prefabs"));
 
-    static Vector3[] Effects() => Object.FindObjectsOfType<Transform>().Where(t => t.name == "Effect(Clone)").Select(t => t.position).ToArray();
+    static Vector3[] Effects() => Object.FindObjectsOfType<Transform>().Where(t => t.name == "EfGroundMap(Clone)").Select(t => t.position).ToArray();
 
     [Fact]
     public void BamboosRiseOneAfterAnotherOnTheFirstEntryOnlyWithAnEffectEach()
@@ -119,7 +119,7 @@ public class TweenJobsTests : GameTest
         var bamboos = new List<GameObject>();
         Engine.Build(() =>
         {
-            EffectPool(PoolType.EfGroundMap);
+            EffectPool();
             var trap = Scenes.Make("Bamboo").AddComponent<BambooTrapControl>();
             Scenes.Box(trap.gameObject, 1, 1, true);
             for (int i = 0; i < 2; i++) bamboos.Add(Scenes.Make("Bamboo" + i, 3 + i));
@@ -149,7 +149,7 @@ public class TweenJobsTests : GameTest
         {
             var matrix = Scenes.Make("Matrix", 5).AddComponent<MatrixBambooControl>();
             Scenes.Box(matrix.gameObject, 1, 1, true);
-            EffectPool(PoolType.EfGroundMap);
+            EffectPool();
             bamboo = Scenes.Make("Bamboo");
             bamboo.AddComponent<BamBooMatrix>()._type = PoolType.EfGroundMap;
             matrix.ListBamboo = new List<GameObject> { bamboo };
