@@ -101,6 +101,7 @@ namespace UnityEngine
         {
             var colliders = Colliders();
             var bodies = Engine.objects.Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Rigidbody2D>()).Where(b => b != null).ToList();
+            var solids = colliders.Where(c => !c.isTrigger && c.Body == null).ToList();
             foreach (var body in bodies)
             {
                 var t = body.transform;
@@ -114,7 +115,7 @@ namespace UnityEngine
                 t.rotation = Quaternion.Euler(0, 0, body.angularVelocity * dt) * t.rotation;
                 t.position += (Vector3)(body.velocity * dt);
                 foreach (var own in colliders.Where(c => !c.isTrigger && c.gameObject == body.gameObject))
-                    foreach (var solid in colliders.Where(c => !c.isTrigger && c.Body == null))
+                    foreach (var solid in solids)
                         if (Overlap(own, solid, out var push))
                         {
                             t.position += (Vector3)push;
