@@ -49,8 +49,8 @@ public class FastNinja : MonoBehaviour {
         SetAnim(AnimIdle);
         CastEvent();
         StartPos = this.transform.position;
-        PosLeftX = this.transform.position.x - 2;
-        PosRightX = this.transform.position.x + 2;
+        PosLeftX = this.transform.localPosition.x - 2;
+        PosRightX = this.transform.localPosition.x + 2;
 	}
 	
 	// Update is called once per frame
@@ -84,9 +84,8 @@ public class FastNinja : MonoBehaviour {
             if (player.isControl && isAttack == true && isView && !player.IsDummy && !player.SkillSpeedCollider.activeInHierarchy)
             {
                 mySequence = DOTween.Sequence();
-                // PosLeftX and PosRightX were taken from the world position but are used as local
-                // x. Each side gets two tweens to the same x, so the second one only holds for 0.5
-                // seconds.
+                // PosLeftX and PosRightX are local x. Each side gets two tweens to the same x, so
+                // the second one only holds for 0.5 seconds.
                 if (this.transform.position.x > player.transform.position.x)
                 {
                     mySequence.Append(MoveNinja(this.transform, PosLeftX, 0.3f));

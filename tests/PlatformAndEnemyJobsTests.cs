@@ -250,7 +250,7 @@ public class PlatformAndEnemyJobsTests : GameTest
         FastNinja enemy = null;
         Engine.Build(() =>
         {
-            enemy = Scenes.Make("FastNinja", 45).AddComponent<FastNinja>();
+            enemy = Scenes.Make("FastNinja", 45, parent: Scenes.Make("EnemyGroup", 10).transform).AddComponent<FastNinja>();
             Scenes.Box(enemy.gameObject, 1, 1, true);
             enemy.ColliderTrap = Child("Blade", enemy.gameObject, 45);
             enemy.skeletonAnimation = Child("FastSkeleton", enemy.gameObject, 45).AddComponent<SkeletonAnimation>();
