@@ -220,9 +220,10 @@ public class FastNinja : MonoBehaviour {
 
 		if (other.tag == "DartNinja" || other.tag == "SkillSpeed") {
             // IsControl makes the first hit count once. After that it also stops all further
-            // updates while the die animation plays.
+            // updates while the die animation plays; a dash under way stops where it is.
             if (IsControl)
             {
+                mySequence.Kill();
                 SetAnim(AnimDie);
                 IsControl = false;
             }

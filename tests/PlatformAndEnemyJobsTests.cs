@@ -269,7 +269,9 @@ public class PlatformAndEnemyJobsTests : GameTest
         Put(player, 30);
         Engine.Run(0.5f);
         Assert.Equal(45, enemy.transform.position.x);
-        MoveTo(Toucher("DartNinja", 0), 45);
+        Put(player, 42.5f);
+        Engine.Run(0.3f);
+        MoveTo(Toucher("DartNinja", 0), enemy.transform.position.x);
         Engine.Run(0.6f);
         Assert.True(enemy == null);
     }
