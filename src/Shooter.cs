@@ -202,9 +202,9 @@ public class Shooter : MonoBehaviour
     void OpenTrap() {
         Debug.Log("OpenTrap");
 
-        // Restart replays whatever the sequence already holds before the new tweens are appended.
-        // The shown code does not make clear whether the appended tweens play.
-        mysequence.Restart(true);
+        // The close sequence is stopped where it is, and the door opens from there.
+        mysequence.Kill();
+        mysequence = DOTween.Sequence();
         
         mysequence.Append(AlphaImage(sprt, 0f, 0.2f));
         mysequence.Append(MoveGameObject(Door.transform, EndPos, 0.5f));

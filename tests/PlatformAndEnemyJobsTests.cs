@@ -227,9 +227,13 @@ public class PlatformAndEnemyJobsTests : GameTest
             (shooter.AnimIdle, shooter.AnimShoot, shooter.AnimDie, shooter.EventAttack) = ("idle", "shoot", "die", "attack");
             shooter.shooterLeft = true;
         });
-        Engine.Run(1.2f);
+        Engine.Run(1);
         Assert.Equal(41.5f, shooter.Door.transform.position.x);
-        Assert.Equal("shoot", shooter.OldAnim);
+        Put(player, 34, 3);
+        Put(player, 34);
+        Engine.Run(0.9f);
+        Assert.Equal((41.5f, "shoot"), (shooter.Door.transform.position.x, shooter.OldAnim));
+        Engine.Run(0.4f);
         var dart = Find("DartEnemyShoot(Clone)").GetComponent<DartEnemyShooter>();
         Assert.True(dart.ismoveleft && dart.transform.position.x < 40);
         Engine.Run(1);
