@@ -214,7 +214,8 @@ public class Shooter : MonoBehaviour
 
     void CloseTrap() {
         Debug.Log("Close Trap");
-        // A new sequence is made for every close; the earlier one is not killed.
+        // A new sequence is made for every close; the earlier one is stopped where it is.
+        mysequence.Kill();
         mysequence = DOTween.Sequence();
         mysequence.Restart(true);
 
