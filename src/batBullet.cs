@@ -78,9 +78,8 @@ public class batBullet : MonoBehaviour
                 }
                 else
                 {
-                    // An exact zero sets rotatingSpeed to 0, and it stays 0 on this object for
-                    // later frames.
-                    rotatingSpeed = 0;
+                    // An exact zero stops the turn for this frame only.
+                    rb.angularVelocity = 0;
                 }
 
                 // The turn rate scales with the sine: with 200 and 0.5 it is 100 degrees per

@@ -284,6 +284,12 @@ public class PlatformAndEnemyJobsTests : GameTest
     public void BatBulletHomesOnTheNinjaOrTheCameraWhileTheDecoyIsOut()
     {
         var player = Put(StartLevel(), 40);
+        var aimed = PoolSpawn.Instance.Spawn(PoolType.BatBullet, player.transform.position - new Vector3(3, 0, 0));
+        aimed.GetComponent<batBullet>().SetInforBullet(false);
+        Engine.Step();
+        Put(player, 40, 2);
+        Engine.Run(0.3f);
+        Assert.True(aimed.transform.right.y > 0);
         var bullet = PoolSpawn.Instance.Spawn(PoolType.BatBullet, new Vector3(44, 4, 0));
         bullet.GetComponent<batBullet>().SetInforBullet(true);
         Engine.Run(0.5f);
