@@ -12,7 +12,7 @@ public class ElevatorOneCollider : MonoBehaviour {
     public Vector3 StartPos;
 	void Start () {
         isCollider = true;
-        StartPos = this.transform.position;
+        StartPos = this.transform.localPosition;
 	}
 	
 	// Update is called once per frame
@@ -29,9 +29,8 @@ public class ElevatorOneCollider : MonoBehaviour {
             isCollider = false;
             mySequence = DOTween.Sequence();
             Tweener Tw1 = this.transform.DOShakePosition(1.5f, 0.1f,10,180,false);
-            // The drop and the hold both target StartPos.y - 15 in local space, but StartPos is a
-            // world position, so the two only agree when the parent is at the origin. The second
-            // tween only waits for 3 seconds.
+            // The drop and the hold both target StartPos.y - 15 in local space. The second tween
+            // only waits for 3 seconds.
             Tweener Tw2 = this.transform.DOLocalMoveY(StartPos.y - 15.0f, 1f);
             Tweener Tw3 = this.transform.DOLocalMoveY(StartPos.y - 15.0f, 3f);
             Tweener Tw4 = this.transform.DOLocalMoveY(StartPos.y, 1f);

@@ -169,8 +169,9 @@ public class TweenJobsTests : GameTest
     [Fact]
     public void FallingPlatformShakesDropsHoldsComesBackAndOnlyThenTakesTheNinjaAgain()
     {
-        var platform = Make<ElevatorOneCollider>("Platform", 0, 20);
-        Engine.Build(() => Scenes.Box(platform.gameObject, 2, 1, true));
+        ElevatorOneCollider platform = null;
+        Engine.Build(() => Scenes.Box((platform = Scenes.Make("Platform", 0, 20, Scenes.Make("Group", 0, 10).transform)
+            .AddComponent<ElevatorOneCollider>()).gameObject, 2, 1, true));
         var ninja = Toucher("Ninja", 0, 30);
         Engine.Step();
         MoveTo(ninja, 0, 20);
