@@ -33,6 +33,8 @@ public class StartNinja : MonoBehaviour {
         // The particle is optional; emission stops only when one is assigned.
         if(_Particle)
         _Particle.enableEmission = false;
+        // A press again before the load starts the wait again, so Loading loads once.
+        StopAllCoroutines();
         StartCoroutine(JumpFc());
        
     }
@@ -62,6 +64,7 @@ public class StartNinja : MonoBehaviour {
         NinjaAnim.AnimationState.SetAnimation(0, "Jump", false);
         if(_Particle)
         _Particle.enableEmission = false;
+        StopAllCoroutines();
         StartCoroutine(JumpFcDead(LevelName));
     }
     IEnumerator JumpFcDead(string LevelName)

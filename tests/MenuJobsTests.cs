@@ -303,16 +303,24 @@ public class MenuJobsTests : GameTest
         ninja.NinjaAnim.AnimationState.Complete += entry => played = entry.Animation.Name;
         ES2.Save(true, "KeyDeadMode");
         ninja.StartButton();
+        Engine.Step();
+        ninja.StartButton();
         Engine.Run(0.55f);
         Assert.Equal("Jump", played);
         Assert.True(ninja.NinjaDrop.activeSelf);
         Assert.False(ninja._Particle.enableEmission);
-        Engine.Run(0.9f);
+        Engine.Run(0.6f);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<LoadingControl>());
+        Engine.Run(0.3f);
         Assert.Equal("Level 01", Application.loadedLevelName);
         Assert.False(ES2.Load<bool>("KeyDeadMode"));
         LoadStart();
         StartNinja.startNinjaInstant.StartDeadMode("Level 02");
-        Engine.Run(1.4f);
+        Engine.Step();
+        StartNinja.startNinjaInstant.StartDeadMode("Level 02");
+        Engine.Run(1.15f);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<LoadingControl>());
+        Engine.Run(0.3f);
         Assert.Equal("Level 02", Application.loadedLevelName);
         Assert.True(ES2.Load<bool>("KeyDeadMode"));
     }
