@@ -276,6 +276,8 @@ public class UIControl : MonoBehaviour
 
 		public void MainMenu ()
 		{
+				// The menus run at normal time, also when left from the pause panel.
+				Time.timeScale = 1;
 				Application.LoadLevel ("SelectMap");
 		}
 

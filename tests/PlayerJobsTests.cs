@@ -342,8 +342,10 @@ public class PlayerJobsTests : GameTest
         Engine.Step();
         Assert.Equal(0, ControlPlayer.Instance.transform.position.x);
         Assert.Equal("Level 01", Application.loadedLevelName);
-        Object.FindObjectOfType<UIControl>().MainMenu();
+        ui = Object.FindObjectOfType<UIControl>();
+        ui.PauseGame();
+        ui.MainMenu();
         Engine.Step();
-        Assert.Equal("SelectMap", Application.loadedLevelName);
+        Assert.Equal(("SelectMap", 1f), (Application.loadedLevelName, Time.timeScale));
     }
 }
