@@ -57,7 +57,7 @@ public class SpinColider : MonoBehaviour {
 			CheckInternet.text = "Internet Ready!!";
 			internetStatus = true;
 		}
-		if(pingMasterServer.isDone && pingMasterServer.time <= 1)
+		else
 		{
 			CheckInternet .text = "Opps! Please check internet connect!";
 			Debug.Log("IntenetOFF");
