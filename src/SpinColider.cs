@@ -64,6 +64,7 @@ public class SpinColider : MonoBehaviour {
 			internetStatus = false;
 			
 		}
+		pingMasterServer.DestroyPing();
 	}
 	#endregion
 

@@ -96,13 +96,16 @@ namespace UnityEngine
     /// </summary>
     public sealed class Ping
     {
+        readonly System.Net.NetworkInformation.Ping ping = new System.Net.NetworkInformation.Ping();
         readonly System.Threading.Tasks.Task<System.Net.NetworkInformation.PingReply> reply;
 
         public Ping(string address)
         {
             var host = Environment.GetEnvironmentVariable("NINJA_PING_HOST");
-            reply = new System.Net.NetworkInformation.Ping().SendPingAsync(string.IsNullOrEmpty(host) ? "127.0.0.1" : host, 2000);
+            reply = ping.SendPingAsync(string.IsNullOrEmpty(host) ? "127.0.0.1" : host, 2000);
         }
+
+        public void DestroyPing() => ping.Dispose();
 
         public bool isDone => reply.IsCompleted;
         public int time => reply.IsCompletedSuccessfully && reply.Result.Status == System.Net.NetworkInformation.IPStatus.Success
