@@ -11,12 +11,12 @@ public class playSfx : MonoBehaviour {
 
     void OnEnable()
     {
-        // Null checks do not catch an empty inspector string, which is still passed to Play.
-        if(SoundID !=null)
+        // An ID left blank in the inspector is an empty string, and plays nothing.
+        if(!string.IsNullOrEmpty(SoundID))
         {
             AudioController.Play(SoundID);
         }
-        if (BgMusicID != null)
+        if (!string.IsNullOrEmpty(BgMusicID))
         { 
             if (CamTranform != null)
             {

@@ -21,7 +21,7 @@ public class playSfxNoDestroy : MonoBehaviour
     void Start()
     {
        
-        if (SoundID != null)
+        if (!string.IsNullOrEmpty(SoundID))
         {
             GameObject AudioOff = GameObject.FindGameObjectWithTag("AudioOff");
             if (AudioOff == null)
