@@ -13,8 +13,8 @@ public class DestroyByTag : MonoBehaviour {
 	}
 	void OnTriggerEnter2D(Collider2D _Coll)
 	{
-		// Only objects tagged StoneFire are removed; other overlaps are ignored.
-		if (_Coll.gameObject.tag == "StoneFire") {
+		// Only objects tagged TagName are removed; other overlaps are ignored.
+		if (_Coll.gameObject.tag == TagName) {
 			Destroy(_Coll.gameObject);
 		}
 	}

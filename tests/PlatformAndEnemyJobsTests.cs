@@ -50,7 +50,9 @@ public class PlatformAndEnemyJobsTests : GameTest
             water = Scenes.Make("Water", 50, 3).AddComponent<TrapWaterControl>();
             Scenes.Box(water.gameObject, 1, 1, true);
             water.ParticleWater = Child("Spray", water.gameObject);
-            Scenes.Box(Scenes.Make("Pit", 60, 3).AddComponent<DestroyByTag>().gameObject, 1, 1, true);
+            var pit = Scenes.Make("Pit", 60, 3).AddComponent<DestroyByTag>();
+            pit.TagName = "StoneFire";
+            Scenes.Box(pit.gameObject, 1, 1, true);
             off = Scenes.Make("Off", 70, 3).AddComponent<OffTraps>();
             Scenes.Box(off.gameObject, 1, 1, true);
             off.ColliderWater = Child("WaterCollider", off.gameObject);
