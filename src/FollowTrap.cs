@@ -47,7 +47,8 @@ public class FollowTrap : MonoBehaviour {
 	}
 
     void OnTriggerEnter2D(Collider2D other){
-        if(other.tag == "Ninja"){
+        // Touches while the trap runs change nothing: it runs its full time from the first one.
+        if(other.tag == "Ninja" && !isOnTrap){
             isOnTrap = true;
             StartTrap();
         }
