@@ -25,6 +25,8 @@ public class offparticle : MonoBehaviour {
         {
             Debug.Log("dsds");
             Partt.gameObject.SetActive(true);
+            // A new touch starts the half second again.
+            StopAllCoroutines();
             StartCoroutine(OffPar());
         }
     }
