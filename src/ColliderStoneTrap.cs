@@ -35,10 +35,10 @@ public class ColliderStoneTrap : MonoBehaviour
             Stone.SetActive(true);
             if (isAddForceLeft)
             {
-                Rib.AddForce((Vector2)new Vector3(-addForce, 0, 0));
+                Rib.AddForce(new Vector3(-addForce, 0, 0));
             }
             else
-                Rib.AddForce((Vector2)new Vector3(addForce, 0, 0));
+                Rib.AddForce(new Vector3(addForce, 0, 0));
         }
     }
 

@@ -644,7 +644,7 @@ public class ControlPlayer : MonoBehaviour
         skeletonAnimation.Skeleton.A = 0.6f;
         tempTimeDummy = timeDummy;
         IsDummy = true ;
-        GameObject _dummySkill = Instantiate(Dummy, transform.position, Quaternion.identity) as GameObject;
+        GameObject _dummySkill = Instantiate(Dummy, transform.position, Quaternion.identity);
         DummyControl _dummyControl = _dummySkill.GetComponent<DummyControl>();
         _dummyControl.AutoDestroyDummy(timeDummy);
      }
@@ -715,7 +715,7 @@ public class ControlPlayer : MonoBehaviour
                 // A bat bullet is destroyed by an active dash and passes through the player while
                 // the decoy is active.
                 if (SkillSpeedCollider.activeInHierarchy) {
-                    batBullet bullet = (batBullet)other.gameObject.GetComponent<batBullet>();
+                    batBullet bullet = other.gameObject.GetComponent<batBullet>();
                     bullet.DestroyBullet();
                 } else if (IsDummy) {
                     
@@ -739,7 +739,7 @@ public class ControlPlayer : MonoBehaviour
                 // Only a checkpoint further right than the current one is taken, so going back
                 // does not move the respawn point.
                 if(other.transform.position.x > CheckPoin.transform.position.x){
-                    CheckPoinControl _checkpoin = (CheckPoinControl)other.gameObject.GetComponent<CheckPoinControl>();
+                    CheckPoinControl _checkpoin = other.gameObject.GetComponent<CheckPoinControl>();
                     _checkpoin.ShowEfect();
                      CheckPoin = other.gameObject;
                 }
