@@ -33,7 +33,6 @@ public class CheckMap : MonoBehaviour
     }
     void CheckGameObjectMap() {
         player = ControlPlayer.Instance;
-        List<GameObject> listchild = new List<GameObject>();
        // Only direct children are checked, and grandchildren follow their parent's active state.
        for(int i=0; i< gameObject.transform.childCount; i++)
         {

@@ -29,7 +29,7 @@ public class ColliderStartTrapWallSpike : MonoBehaviour
             SpikeWallTrap SpikeTrap = GetComponentInParent<SpikeWallTrap>();
             SpikeTrap.StartTrap();
             // The X and Y passed here come from a quaternion's components, not Euler angles.
-            Tweener tw = Handle.transform.DORotate(new Vector3(this.transform.rotation.x, this.transform.rotation.y, -30), 0.5f);
+            Handle.transform.DORotate(new Vector3(this.transform.rotation.x, this.transform.rotation.y, -30), 0.5f);
             Icon.SetActive(true);
             isTrap = false;
         }

@@ -651,7 +651,6 @@ public class ControlPlayer : MonoBehaviour
      void DellSkillDummy(){
         efDummy.GetComponent<ParticleSystem>().Stop();
         IsDummy = false;
-        Color _tempSkeleton = Color.white;
         skeletonAnimation.Skeleton.A = 1f;
      }
      void DummyControl(){

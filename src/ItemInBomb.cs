@@ -50,7 +50,7 @@ public class ItemInBomb : MonoBehaviour
         
         yield return new WaitForSeconds(_time);
         // The blast effect is instantiated rather than taken from the pool.
-        GameObject efBomb = Instantiate(EfectBomb, transform.position, Quaternion.identity);
+        Instantiate(EfectBomb, transform.position, Quaternion.identity);
         PoolSpawn.Instance.DeSpawn(PoolType.BonuesBomb, gameObject);
 
     }

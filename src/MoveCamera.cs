@@ -35,7 +35,7 @@ public class MoveCamera : MonoBehaviour
         {
             // Each frame out of range starts a new one-second tween of tempTarget. The camera
             // copies its x, which gives an eased follow.
-            var tempCam = tempTarget.transform.DOMove(targetCamera.transform.position, 1f);
+            tempTarget.transform.DOMove(targetCamera.transform.position, 1f);
             // Only x follows. y is reset to 0 and z to -1 every time.
             transform.position = new Vector3
             {

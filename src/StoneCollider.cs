@@ -53,7 +53,7 @@ public class StoneCollider : MonoBehaviour
             {
                 gameObject.GetComponent<HingeJoint2D>().enabled = false;
                 Fire.SetActive(false);
-                Tweener tw = spriteRender.DOColor(Color.black, 1);
+                spriteRender.DOColor(Color.black, 1);
                 
             }
         }
@@ -67,7 +67,7 @@ public class StoneCollider : MonoBehaviour
     /// </summary>
     public void ColliderWithWater() {
         Fire.SetActive(false);
-        Tweener tw = spriteRender.DOColor(Color.black, 1);
+        spriteRender.DOColor(Color.black, 1);
 
         }
     

@@ -40,14 +40,14 @@ public class ThunderTrap : MonoBehaviour
 
     void OnTrap() 
     {
-        Tweener tw = LightningEnd.transform.DOMove(EndPoint.transform.position, timeEfect);
+        LightningEnd.transform.DOMove(EndPoint.transform.position, timeEfect);
         timeLighting = tempLighting;
         IsLightning = true;
     }
 
     void OffTrap() 
     {
-        Tweener tw = LightningEnd.transform.DOMove(LightningStart.transform.position, timeEfect);
+        LightningEnd.transform.DOMove(LightningStart.transform.position, timeEfect);
         delayTimeLightning = tempDelay + Random.Range(-0.3f, 0.3f);
         IsLightning = false;
     }

@@ -31,7 +31,7 @@ public class TrapMake2 : MonoBehaviour
     void StartTrap() 
     {
         
-            Tweener tw = Make.transform.DOLocalRotate(new Vector3(0, 0, 0), 0.1f).Play().SetEase(Ease.InOutSine);
+            Make.transform.DOLocalRotate(new Vector3(0, 0, 0), 0.1f).Play().SetEase(Ease.InOutSine);
 
     }
 }

@@ -46,7 +46,6 @@ public class UIControl : MonoBehaviour
 
 				player = ControlPlayer.Instance;
     
-				int p = PlayerPrefs.GetInt ("KeyGold", 0);
 				player.BonuesGold (0);
                 
 		

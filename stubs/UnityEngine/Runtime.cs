@@ -48,12 +48,6 @@ namespace UnityEngine
         public static int vSyncCount;
     }
 
-    public static class PlayerPrefs
-    {
-        /// <summary>Nothing in the game saves to PlayerPrefs, so every key reads its default.</summary>
-        public static int GetInt(string key, int defaultValue) => defaultValue;
-    }
-
     public enum KeyCode
     {
         A = 97,
