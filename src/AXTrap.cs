@@ -44,14 +44,12 @@ public class AXTrap : MonoBehaviour {
     }
     DG.Tweening.Tweener RotateAX(Transform _transform,Vector3 _rotate,float _time)
     {
-        Tweener tweener = _transform.DORotate(_rotate, _time).SetEase(Ease.InOutQuad);
-        return tweener;
+        return _transform.DORotate(_rotate, _time).SetEase(Ease.InOutQuad);
     }
     DG.Tweening.Tweener Warning(Transform _transform, float _time)
     {
         // Shakes up to 20 degrees about z only, with 60 vibrations and no fade out.
-        Tweener tweener = _transform.DOShakeRotation(_time,new Vector3(0,0,20), 60, 10f, false);
-        return tweener;
+        return _transform.DOShakeRotation(_time,new Vector3(0,0,20), 60, 10f, false);
     }
     #endregion
 }

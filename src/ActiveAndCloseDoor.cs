@@ -41,8 +41,7 @@ public class ActiveAndCloseDoor : MonoBehaviour
 		DoorObject = _Door.gameObject.transform;
 		MyTween = DOTween.Sequence ();
 		// Slide back to local Y 0 over one second.
-		var Tween1 = DoorObject.DOLocalMoveY (0f, 1f);
-		MyTween.Append (Tween1);
+		MyTween.Append (DoorObject.DOLocalMoveY (0f, 1f));
 		MyTween.OnComplete (CloseDone);
 	}
 

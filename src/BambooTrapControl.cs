@@ -45,9 +45,7 @@ public class BambooTrapControl : MonoBehaviour
                 Vector3 mytempPos = ListBamboo[i].transform.position;
                 mytempPos.y += deltaY;
                 mysequence.Append(AddEfectBamBoo(ListBamboo[i].transform,ListTimeDelay[i]));
-                 var A = ListBamboo[i].transform.DOMove(mytempPos, SpeedTrap, false);
-            
-                mysequence.Append(A);
+                mysequence.Append(ListBamboo[i].transform.DOMove(mytempPos, SpeedTrap, false));
                 
             }
             isTrap = false;
@@ -57,8 +55,7 @@ public class BambooTrapControl : MonoBehaviour
     {
         // A move to the current position changes nothing, so it works as a pause of _TimeDelay
         // seconds.
-        var A = transform.DOMove(transform.position, _TimeDelay);
-        return A;
+        return transform.DOMove(transform.position, _TimeDelay);
     }
     void OnTriggerEnter2D(Collider2D other)
     {

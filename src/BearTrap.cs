@@ -56,8 +56,7 @@ public class BearTrap : MonoBehaviour
     }
     Tweener Shake(float _alpha)
     {
-        var A = transform.DORotate(new Vector3(0, 0, _alpha),1f); ;
-        return A;
+        return transform.DORotate(new Vector3(0, 0, _alpha),1f);
     }
     void FallTrap()
     {

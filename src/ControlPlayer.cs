@@ -489,8 +489,7 @@ public class ControlPlayer : MonoBehaviour
 	}
     string GetAnim()
     {
-		string v = skeletonAnimation.AnimationName;
-		return v;
+		return skeletonAnimation.AnimationName;
     }
 
 

@@ -110,8 +110,6 @@ public class ControlSelectMap : MonoBehaviour {
 
     private Tween MoveCamera(Transform _trans,Vector3 _EndPos,float _time){
 
-        Tween myTween =  _trans.DOMove(_EndPos, _time);
-
-        return myTween;
+        return _trans.DOMove(_EndPos, _time);
     }
 }

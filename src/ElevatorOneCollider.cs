@@ -28,17 +28,17 @@ public class ElevatorOneCollider : MonoBehaviour {
         {
             isCollider = false;
             mySequence = DOTween.Sequence();
-            Tweener Tw1 = this.transform.DOShakePosition(1.5f, 0.1f,10,180,false);
+            Tweener shake = this.transform.DOShakePosition(1.5f, 0.1f,10,180,false);
             // The drop and the hold both target StartPos.y - 15 in local space. The second tween
             // only waits for 3 seconds.
-            Tweener Tw2 = this.transform.DOLocalMoveY(StartPos.y - 15.0f, 1f);
-            Tweener Tw3 = this.transform.DOLocalMoveY(StartPos.y - 15.0f, 3f);
-            Tweener Tw4 = this.transform.DOLocalMoveY(StartPos.y, 1f);
+            Tweener drop = this.transform.DOLocalMoveY(StartPos.y - 15.0f, 1f);
+            Tweener hold = this.transform.DOLocalMoveY(StartPos.y - 15.0f, 3f);
+            Tweener rise = this.transform.DOLocalMoveY(StartPos.y, 1f);
 
-            mySequence.Append(Tw1);
-            mySequence.Append(Tw2);
-            mySequence.Append(Tw3);
-            mySequence.Append(Tw4);
+            mySequence.Append(shake);
+            mySequence.Append(drop);
+            mySequence.Append(hold);
+            mySequence.Append(rise);
             mySequence.OnComplete(() => ResetElevato());
         }
 

@@ -186,8 +186,7 @@ public class FastNinja : MonoBehaviour {
     
 	private Tweener MoveNinja(Transform _trans, float _endPos, float _time)
 	{
-        Tweener myTween = _trans.DOLocalMoveX(_endPos, _time, false);
-        return myTween;
+        return _trans.DOLocalMoveX(_endPos, _time, false);
 	}
 
     void Alphaninja()

@@ -30,11 +30,9 @@ public class MatrixBambooControl : MonoBehaviour {
                 mymatrix.StartCheck(ListEndPos[i].transform.position);
                 Debug.Log("Goc Quay Bamboo " + i + ":");
                 swivelAngle(ListBamboo[i].gameObject,ListEndPos[i].transform,ListBamboo[i].transform);
-                var A = ListBamboo[i].transform.DOMove(ListEndPos[i].transform.position, _timeMove, false);
-                mySequence.Append(A);
+                mySequence.Append(ListBamboo[i].transform.DOMove(ListEndPos[i].transform.position, _timeMove, false));
                 // A move to the point just reached works as a pause of ListTimeDelay[i].
-                var B = ListBamboo[i].transform.DOMove(ListEndPos[i].transform.position, ListTimeDelay[i], false);
-                mySequence.Append(B);
+                mySequence.Append(ListBamboo[i].transform.DOMove(ListEndPos[i].transform.position, ListTimeDelay[i], false));
 
             }
             IsStartMatrix = false;

@@ -20,8 +20,7 @@ public class SekeletonTrap : MonoBehaviour
 
      DG.Tweening.Tweener VibrateSkeleton(Transform _TarGet, float _rotate, float _time) 
      {
-         Tweener tw = _TarGet.transform.DORotate(new Vector3(0, 0, _rotate), _time).SetEase(Ease.InOutSine);
-         return tw;
+         return _TarGet.transform.DORotate(new Vector3(0, 0, _rotate), _time).SetEase(Ease.InOutSine);
      }
 
      void OnTrap() 

@@ -189,14 +189,12 @@ public class Shooter : MonoBehaviour
     public DG.Tweening.Tweener MoveGameObject(Transform _trans, Vector3 _endPos, float _time)
     {
 
-        Tweener tw = _trans.DOMove(_endPos, _time);
-        return tw;
+        return _trans.DOMove(_endPos, _time);
     }
 
     public DG.Tweening.Tweener AlphaImage(SpriteRenderer _sprite, float _endValue, float _time)
     {
-        Tweener tw = _sprite.DOFade(_endValue, _time);
-        return tw;
+        return _sprite.DOFade(_endValue, _time);
     }
 
     void OpenTrap() {

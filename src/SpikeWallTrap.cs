@@ -42,14 +42,12 @@ public class SpikeWallTrap : MonoBehaviour
     }
     DG.Tweening.Tweener MoveYTransForm(Transform _Trans, float _EndPY, float _time) 
     {
-        Tweener tw = _Trans.DOMoveY(_EndPY, _time);
-        return tw;
+        return _Trans.DOMoveY(_EndPY, _time);
     }
 
     DG.Tweening.Tweener ShakeTransform(Transform _Trans, float _time) 
     {
-        Tweener tw = _Trans.DOShakePosition(_time, 0.3f, 10, 10, false, true);
-        return tw;
+        return _Trans.DOShakePosition(_time, 0.3f, 10, 10, false, true);
     }
 
     IEnumerator Delaytime(float _timedelay) 

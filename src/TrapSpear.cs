@@ -38,8 +38,7 @@ public class TrapSpear : MonoBehaviour
 
     DG.Tweening.Tweener MoveTransform(Transform _Trans, float _EndPosY, float _time) 
     {
-        Tweener tw = _Trans.DOMoveY(_EndPosY, _time);
-        return tw;
+        return _Trans.DOMoveY(_EndPosY, _time);
     }
 	
 	// Update is called once per frame

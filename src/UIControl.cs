@@ -176,9 +176,7 @@ public class UIControl : MonoBehaviour
 
 		Tweener AlphaImage (Image _img, float _alpha, float _time)
 		{
-				Tweener t = _img.DOFade (_alpha, _time);
-		
-				return t;
+				return _img.DOFade (_alpha, _time);
 		}
 
 
