@@ -7,7 +7,7 @@ public class BamboTrap : MonoBehaviour {
 
     private bool checkMove;
 
-    private Vector3 tempos;
+    private Vector3 startPos;
 
     void OnEnable()
     {
@@ -17,7 +17,7 @@ public class BamboTrap : MonoBehaviour {
 	
 	void Start () 
     {
-        tempos = transform.position;
+        startPos = transform.position;
 	}
 	
 	
@@ -25,7 +25,7 @@ public class BamboTrap : MonoBehaviour {
     {
 	    
         // Compares with the Start position; checkMove lets the flag fire once per enable.
-        if(!tempos.Equals(transform.position)&&checkMove)
+        if(!startPos.Equals(transform.position)&&checkMove)
         {
             isAddEf=true;
             checkMove =false;

@@ -36,13 +36,13 @@ public class CheckMap : MonoBehaviour
        // Only direct children are checked, and grandchildren follow their parent's active state.
        for(int i=0; i< gameObject.transform.childCount; i++)
         {
-            GameObject ListChil = gameObject.transform.GetChild(i).gameObject;
-            if (Mathf.Abs(ListChil.transform.position.x - player.transform.position.x) > RankCheck) {
-                ListChil.SetActive(false);
+            GameObject child = gameObject.transform.GetChild(i).gameObject;
+            if (Mathf.Abs(child.transform.position.x - player.transform.position.x) > RankCheck) {
+                child.SetActive(false);
             }
             else
             {
-                ListChil.SetActive(true);
+                child.SetActive(true);
             }
        }
     }

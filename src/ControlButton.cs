@@ -152,8 +152,8 @@ public class ControlButton : MonoBehaviour, IPointerUpHandler, IPointerDownHandl
 
 		}
 	}
-	public void fillAmountImage(float _index)
+	public void fillAmountImage(float _amount)
 	{
-		ImagehideButton.fillAmount = _index;
+		ImagehideButton.fillAmount = _amount;
 	}
 }

@@ -76,11 +76,11 @@ public class ControlSelectMap : MonoBehaviour {
 		// Counts only entries of type Level in the group, so other entry types in the group are
 		// not counted.
 		int numLevel = new MadLevelQuery ().ForGroup (_GroupMap).OfLevelType (MadLevelManager.MadLevel.Type.Level).CountLevels ();
-		int counLock = new MadLevelQuery ().ForGroup (_GroupMap).OfLevelType (MadLevelManager.MadLevel.Type.Level).CountUnlocked ();
+		int numUnlocked = new MadLevelQuery ().ForGroup (_GroupMap).OfLevelType (MadLevelManager.MadLevel.Type.Level).CountUnlocked ();
 
         // Counts every star property in the group, acquired or not; three per level, so 5 levels
         // give 15.
-        int Favorites = new MadLevelManager.MadLevelQuery ()
+        int numStars = new MadLevelManager.MadLevelQuery ()
 			.ForGroup (_GroupMap)
 			.OfLevelType (MadLevelManager.MadLevel.Type.Level)
 			.SelectProperty (new string[] { "star_1", "star_2", "star_3"})
@@ -93,7 +93,7 @@ public class ControlSelectMap : MonoBehaviour {
 			.CountEnabled ();
 		
 		// Update GUI
-		txtInforMap.text = "Levels: " + numLevel + ", Unlocked: " + counLock + "\n Stars: " + Favorites + ", Acquired: " + _Star;
+		txtInforMap.text = "Levels: " + numLevel + ", Unlocked: " + numUnlocked + "\n Stars: " + numStars + ", Acquired: " + _Star;
 
         Debug.Log("CurrenrGroupNam :" + MadLevel.currentGroupName + "stt Level:" + MadLevel.Type.Level);
 		// The checks are strict: 7 stars complete "Level6", and exactly 6 stars do not. Both are

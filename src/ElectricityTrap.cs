@@ -94,8 +94,8 @@ public class ElectricityTrap : MonoBehaviour {
 
         // With pointB at zero (points level with each other) the division gives infinity, and Atan
         // of that is ±90 degrees.
-        float tanAlpha = Mathf.Atan(pointA / pointB);
-        Debug.Log("Alpha:" + tanAlpha);
-        ColliderTrap.transform.eulerAngles = new Vector3(0, 0, tanAlpha * 360 / (2 * Mathf.PI));
+        float alpha = Mathf.Atan(pointA / pointB);
+        Debug.Log("Alpha:" + alpha);
+        ColliderTrap.transform.eulerAngles = new Vector3(0, 0, alpha * 360 / (2 * Mathf.PI));
     }
 }

@@ -39,14 +39,14 @@ public class MatrixBambooControl : MonoBehaviour {
         }
        
    }
-    void swivelAngle(GameObject _Bamboo,Transform _StartPos,Transform _EndPos)
+    void swivelAngle(GameObject _Bamboo,Transform _EndPos,Transform _StartPos)
     {
-        Vector3 Angle = _EndPos.position - _StartPos.position;
+        Vector3 Offset = _StartPos.position - _EndPos.position;
         
 
         // Atan(x / y) gives the tilt from vertical, within -90..90 degrees. For example, an offset
         // of (1, 1) gives 45, so z becomes -45.
-        float AlphaAngle = Mathf.Atan(Angle.x / Angle.y);
+        float AlphaAngle = Mathf.Atan(Offset.x / Offset.y);
         // This converts radians to degrees, using 3.14 for pi.
         AlphaAngle = (AlphaAngle * 180) / 3.14f;
         Debug.Log("Alpha:"+AlphaAngle);

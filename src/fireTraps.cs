@@ -61,11 +61,11 @@ public class fireTraps : MonoBehaviour
         StartCoroutine(OffFire());
 
     }    
-    IEnumerator offcolider(bool OffBoll)
+    IEnumerator offcolider(bool isOn)
     {
         // The collider lags the visuals by 0.3 s in both directions.
         yield return new WaitForSeconds(0.3f);
-        if (OffBoll)
+        if (isOn)
         {
             Collider.SetActive(true);
         }
